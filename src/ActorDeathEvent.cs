@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ActorDeathEvent : AbstractEvent
+{
+    public ActorType type;
+
+    public ActorDeathEvent(ActorType actorType)
+    {
+        type = actorType;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of pickup; Example is the default value.
+/// </summary>
+public enum Collectible {
+    Example,
+    Stardust,
+    Health,
+    Gem
+}

@@ -1,0 +1,6 @@
+public enum NodeType {
+    /// <summary>
+    /// Upgrade kinds; currently only MaxHealth.
+    /// </summary>
+    MaxHealth
+}
