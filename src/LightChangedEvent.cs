@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LightChangedEvent : AbstractEvent
+{
+    public int id;
+
+    public LightChangedEvent(int id)
+    {
+        this.id = id;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LightTriggerEvent : AbstractEvent
+{
+    public int id;
+
+    public LightTriggerEvent(int id)
+    {
+        this.id = id;
+    }
+}

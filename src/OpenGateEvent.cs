@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenGateEvent : AbstractEvent
+{
+    public int id;
+
+    public OpenGateEvent(int id)
+    {
+        this.id = id;
+    }
+}

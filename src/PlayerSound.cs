@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerSound : MonoBehaviour
+{
+    public AudioClip swingClip;
+
+    public void PlaySwing()
+    {
+        audio.PlayOneShot(swingClip);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TriggeredEvent : AbstractEvent
+{
+    public string message;
+
+    public TriggeredEvent(string message)
+    {
+        this.message = message;
+    }
+}
