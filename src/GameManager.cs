@@ -79,12 +79,15 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		
-		// The last level goes to the title screen, but GoToLevelSelect below still runs right
-		// after and loads LevelSelect.
+		// The last level goes to the title screen instead of the level select, from the
+		// beginning of the next level played.
 		if(index == levelNames.Length - 1)
 		{
 			print ("You beat the game!");
+			LevelManager.CurrentCheckpointIndex = -1;
+			Screen.lockCursor = false;
             Application.LoadLevel("titleScreen");
+			return;
 		}
 		else if (index >= furthestLevel)
 		{

@@ -40,8 +40,7 @@ public class SwordModel : MonoBehaviour {
 			if ((((int) 1<<collisionLayer) & terrainLayerMask) != 0) {
 				// Calculate everything and stick to the surface
 				int i = 0;
-				// Contact points are averaged; the normal keeps only the last contact's value and
-				// is then divided by the count.
+				// Contact points and normals are averaged.
 				float averageX=0, averageY=0, averageZ=0;
 				float averageNormalX=0, averageNormalY=0, averageNormalZ=0;
 				foreach (ContactPoint cp in collision.contacts) {
@@ -50,9 +49,9 @@ public class SwordModel : MonoBehaviour {
 					averageY += cp.point.y;
 					averageZ += cp.point.z;
 
-					averageNormalX = cp.normal.x;
-					averageNormalY = cp.normal.y;
-					averageNormalZ = cp.normal.z;
+					averageNormalX += cp.normal.x;
+					averageNormalY += cp.normal.y;
+					averageNormalZ += cp.normal.z;
 				}
 				Debug.Log("" + "Normal: " + averageNormalX + " " + averageNormalY + " " + averageNormalZ);
 				// A collision always has at least one contact here, so i is never zero.

@@ -13,3 +13,20 @@ public class SceneFlowTests : GameTest
         Assert.Equal("titleScreen", Application.loadedLevelName);
     }
 }
+
+public class LevelEndTests : GameTest
+{
+    [Fact]
+    public void FinishingTheLastLevelOpensTheTitleScreen()
+    {
+        Engine.Load("splash");
+        Engine.Frame();
+        Engine.Load(Scenes.LevelNames[1]);
+        LevelManager.CurrentCheckpointIndex = 1;
+        Engine.Frame();
+        Tap("p");
+        Engine.Frame();
+        Assert.Equal("titleScreen", Application.loadedLevelName);
+        Assert.Equal(-1, LevelManager.CurrentCheckpointIndex);
+    }
+}
