@@ -44,7 +44,6 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.ints.Clear();
             Time.timeScale = 1;
-            Time.time = 0;
             time = 0;
             frameCount = 0;
             pendingLevel = -1;
@@ -170,7 +169,6 @@ namespace UnityEngine
             }
             Time.deltaTime = 0.02f * Time.timeScale;
             time += Time.deltaTime;
-            Time.time = (float)time;
             frameCount++;
             CallStarts();
             Call("Update");
@@ -350,7 +348,6 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static float time { get; internal set; }
     }
 
     public static class Application

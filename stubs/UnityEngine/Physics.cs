@@ -16,11 +16,7 @@ namespace UnityEngine
         public bool isKinematic;
         public float mass = 1;
 
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
+        public Vector3 position { get { return transform.position; } }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -233,7 +229,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.rigidbody; } }
     }
 
     public struct RaycastHit
