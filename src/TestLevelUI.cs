@@ -278,6 +278,7 @@ public class TestLevelUI : MonoBehaviour, IEventReceiver {
     {
         Time.timeScale = oldTimescale;
         isPaused = false;
+        LevelManager.CurrentCheckpointIndex = -1;
         Application.LoadLevel("LevelSelect");
     }
 }

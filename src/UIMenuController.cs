@@ -77,6 +77,7 @@ public class UIMenuController : MonoBehaviour {
         // the next scene frozen.
         Time.timeScale = oldTimescale;
         isPaused = false;
+        LevelManager.CurrentCheckpointIndex = -1;
         Application.LoadLevel("LevelSelect");
     }
 }
