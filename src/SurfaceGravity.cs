@@ -71,7 +71,7 @@ public class SurfaceGravity : GravityReceiver {
 		// Only colliders on the "Ground" layer are hit by the downward ray.
 		layerMask = LayerMask.GetMask("Ground");
 
-        normal = transform.TransformDirection(transform.up);
+        normal = transform.up;
 	}
 	
 	private void Update()
