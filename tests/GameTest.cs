@@ -33,4 +33,11 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
         Engine.Release(name);
     }
+
+    protected static GameObject Make(string name, float x, float y)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.position = new Vector3(x, y, 0);
+        return go;
+    }
 }

@@ -5,13 +5,6 @@ using Xunit;
 
 public class HazardTests : GameTest
 {
-    static GameObject Make(string name, float x, float y)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
-
     [Fact]
     public void HazardsBounceChaseAndPushTiltTowardTheMouseAndRemoveTheirObjectsInTime()
     {

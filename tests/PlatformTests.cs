@@ -3,13 +3,6 @@ using Xunit;
 
 public class PlatformTests : GameTest
 {
-    static GameObject Make(string name, float x, float y)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.position = new Vector3(x, y, 0);
-        return go;
-    }
-
     // The player, standing on the platform.
     static GameObject Rider(GameObject platform)
     {
