@@ -316,15 +316,11 @@ namespace UnityEngine
             Input.held.Add(name);
         }
 
-        public static void Press(KeyCode key) { Press(Input.Name(key)); }
-
         public static void Release(string name)
         {
             Input.held.Remove(name);
             Input.up.Add(name);
         }
-
-        public static void Release(KeyCode key) { Release(Input.Name(key)); }
 
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 
