@@ -12,8 +12,7 @@ public class HealthCollectible : AbstractCollectible
 	// Use this for initialization
 	public void Start()
 	{
-	    // This sets the GameObject name, not the Name field, so Name stays "".
-	    name = "HealthCollectible";
+	    Name = "HealthCollectible";
 	    Type = Collectible.Health;
 	} 
 

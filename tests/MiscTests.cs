@@ -80,8 +80,7 @@ public class CollectibleTests : GameTest
         Engine.Frame();
         Assert.True(items[0] == null && items[1] != null && items[2] == null && untouched != null);
         Assert.Equal(new[] { Collectible.Example, Collectible.Gem, Collectible.Health }, items.Select(i => i.Type));
-        Assert.Equal(new[] { "ExampleName", "Gem", "" }, items.Select(i => i.Name));
-        Assert.Equal("HealthCollectible", items[2].name);
+        Assert.Equal(new[] { "ExampleName", "Gem", "HealthCollectible" }, items.Select(i => i.Name));
         Engine.Run(0.2f);
         Assert.Equal(0.5f, items[1].transform.localScale.x, 3);
         Engine.Run(0.3f);
