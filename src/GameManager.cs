@@ -79,8 +79,8 @@ public class GameManager : MonoBehaviour
 			}
 		}
 		
-		// The last level goes to the title screen instead of the level select, from the
-		// beginning of the next level played.
+		// The last level goes to the title screen instead of the level select, and the next
+		// level played starts from its beginning.
 		if(index == levelNames.Length - 1)
 		{
 			print ("You beat the game!");
