@@ -48,27 +48,25 @@ public class LevelSelectMenu : MonoBehaviour {
         //Then reset the frame counter
         if(frame == 10) {
             //Check for Up, Down, Left and Right Pushes
-            if(Mathf.CeilToInt(Input.GetAxisRaw(Controls.Vertical)) == -1 && root.Down != null && root.DownElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
-				// CeilToInt turns any negative axis value into 0, not -1, so down and left are
-				// only taken when the raw axis reads exactly -1.
+            if(Mathf.RoundToInt(Input.GetAxisRaw(Controls.Vertical)) == -1 && root.Down != null && root.DownElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
 				rootElement.GetComponent<ParticleSystem>().enableEmission = false;
 				rootElement = root.DownElement;
 				root = root.Down;
 				rootElement.GetComponent<ParticleSystem>().enableEmission = true;
                 frame = 0;
-            } else if(Mathf.CeilToInt(Input.GetAxisRaw(Controls.Vertical)) == 1 && root.Up != null  && root.UpElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
+            } else if(Mathf.RoundToInt(Input.GetAxisRaw(Controls.Vertical)) == 1 && root.Up != null  && root.UpElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
 				rootElement.GetComponent<ParticleSystem>().enableEmission = false;
                 rootElement = root.UpElement;
 				root = root.Up;
                 rootElement.GetComponent<ParticleSystem>().enableEmission = true;
                 frame = 0;
-            } else if(Mathf.CeilToInt(Input.GetAxisRaw(Controls.Horizontal)) == 1 && root.Right != null && root.RightElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
+            } else if(Mathf.RoundToInt(Input.GetAxisRaw(Controls.Horizontal)) == 1 && root.Right != null && root.RightElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
                 rootElement.GetComponent<ParticleSystem>().enableEmission = false;
 				rootElement = root.RightElement;
                 root = root.Right;
                 rootElement.GetComponent<ParticleSystem>().enableEmission = true;
                 frame = 0;
-            } else if(Mathf.CeilToInt(Input.GetAxisRaw(Controls.Horizontal)) == -1 && root.Left != null && root.LeftElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
+            } else if(Mathf.RoundToInt(Input.GetAxisRaw(Controls.Horizontal)) == -1 && root.Left != null && root.LeftElement.GetComponent<TriggerLevel>().Index <= PlayerPrefs.GetInt("FurthestLevel")) {
                 rootElement.GetComponent<ParticleSystem>().enableEmission = false;
 				rootElement = root.LeftElement;
                 root = root.Left;

@@ -12,8 +12,9 @@ public class MusicPlayerScript : MonoBehaviour
     void Start()
     {
         musicPlayer = gameObject.audio;
-        // levelIndex is never assigned here, so it stays 0 and the first LevelMusic clip is used
-        // when one exists; otherwise LevelSelect plays.
+        // A level plays its own LevelMusic clip; a scene that is not in the level list, or a
+        // level without a clip, plays LevelSelect.
+        levelIndex = System.Array.IndexOf(GameManager.instance.levelNames, Application.loadedLevelName);
         if (levelIndex > -1 && levelIndex < LevelMusic.Length)
         {
             musicPlayer.clip = LevelMusic[levelIndex];

@@ -21,8 +21,8 @@ public class OneWayPlatformManager : MonoBehaviour
             for (int j = 0; j < platforms.Length; ++j)
             {
                 OneWayPlatform op = platforms[j];
-                // As soon as one platform reports moving, every other platform is destroyed; the
-                // null check skips entries that were already destroyed.
+                // The first platform that reports moving is selected and every other platform is
+                // destroyed, once.
                 if (op.moving)  // if one of the platforms was triggered to move
                 {
                     // go through each of the platforms
@@ -33,6 +33,8 @@ public class OneWayPlatformManager : MonoBehaviour
                             Destroy(platforms[i].gameObject);   // destroy the other platforms
                         }
                     }
+                    platformSelected = true;
+                    break;
                 }
             }
 

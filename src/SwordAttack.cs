@@ -4,6 +4,7 @@ public class SwordAttack : MonoBehaviour {
 
 	public GameObject swordCollider;
 	public float hitboxLifetime = 0.25f;
+	private float startLifetime;
 	private bool canSwing;
 	private PlayerSound playerSound;
 	private Animator playerAnimator;
@@ -18,6 +19,7 @@ public class SwordAttack : MonoBehaviour {
 	void Start () {
 		swordCollider.SetActive(false);
 		canSwing = true;
+		startLifetime = hitboxLifetime;
 	}
 	
 	/// <summary>
@@ -34,10 +36,9 @@ public class SwordAttack : MonoBehaviour {
 			}
 		}
 
-		// The hitbox lives for hitboxLifetime seconds; the timer is reset to the fixed 0.25 rather
-		// than to the inspector value.
+		// The hitbox lives for hitboxLifetime seconds; the timer is then reset to the inspector value.
 		if (hitboxLifetime <= 0) {
-			hitboxLifetime = 0.25f;
+			hitboxLifetime = startLifetime;
 			swordCollider.SetActive(false);
 			canSwing = true;
 		}

@@ -9,10 +9,9 @@ public class UICreator : MonoBehaviour {
     public UnityEngine.UI.Button PrimitiveButton;
 
     /// <summary>
-    /// The instance is set in the constructor, so the last UICreator Unity constructs becomes the
-    /// instance.
+    /// The instance is set in Awake, so it is the live UICreator in the scene.
     /// </summary>
-    UICreator()
+    void Awake()
     {
         instance = this;
     }

@@ -8,10 +8,10 @@ public class UIManager : MonoBehaviour
     public Canvas canvas;
  
     /// <summary>
-    /// Assigned in the constructor rather than in Awake, so instance always holds whichever
-    /// UIManager object was constructed last. Every method below also needs canvas assigned first.
+    /// Assigned in Awake, so instance holds the live UIManager in the scene. Every method below
+    /// also needs canvas assigned first.
     /// </summary>
-    UIManager() { instance = this; }
+    void Awake() { instance = this; }
    
  
     /// <summary>

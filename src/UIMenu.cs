@@ -47,30 +47,30 @@ public class UIMenu : MonoBehaviour {
 
         if (frame == 10)
         {
-            // Raw axis values are rounded up, so any negative value gives 0, not -1. Only a fully
-            // pushed stick counts as down or left.
-            if (Mathf.CeilToInt(Input.GetAxisRaw(Controls.Vertical)) == -1 && root.Down != null) //Check if the gamestick has been pushed 
+            // Raw axis values are rounded, so a stick pushed at least halfway counts in either
+            // direction.
+            if (Mathf.RoundToInt(Input.GetAxisRaw(Controls.Vertical)) == -1 && root.Down != null) //Check if the gamestick has been pushed 
             {
                 eventSystem.SetSelectedGameObject(root.DownElement, null);
                 rootElement = root.DownElement;
                 root = root.Down;
                 frame = 0;
             }
-            else if (Mathf.CeilToInt(Input.GetAxisRaw(Controls.Vertical)) == 1 && root.Up != null) //Check if the gamestick has been pushed 
+            else if (Mathf.RoundToInt(Input.GetAxisRaw(Controls.Vertical)) == 1 && root.Up != null) //Check if the gamestick has been pushed 
             {
                 eventSystem.SetSelectedGameObject(root.UpElement, null);
                 rootElement = root.UpElement;
                 root = root.Up;
                 frame = 0;
             }
-            else if (Mathf.CeilToInt(Input.GetAxisRaw(Controls.Horizontal)) == 1 && root.Right != null) //Check if the gamestick has been pushed 
+            else if (Mathf.RoundToInt(Input.GetAxisRaw(Controls.Horizontal)) == 1 && root.Right != null) //Check if the gamestick has been pushed 
             {
                 eventSystem.SetSelectedGameObject(root.RightElement, null);
                 rootElement = root.RightElement;
                 root = root.Right;
                 frame = 0;
             }
-            else if (Mathf.CeilToInt(Input.GetAxisRaw(Controls.Horizontal)) == -1 && root.Left != null) //Check if the gamestick has been pushed 
+            else if (Mathf.RoundToInt(Input.GetAxisRaw(Controls.Horizontal)) == -1 && root.Left != null) //Check if the gamestick has been pushed 
             {
                 eventSystem.SetSelectedGameObject(root.LeftElement, null);
                 rootElement = root.LeftElement;

@@ -35,10 +35,18 @@ public class TitleMenuTests : GameTest
         Assert.Equal("Continue", Ui.Selected());
         Tap("a");
         Assert.Equal("New Game", Ui.Selected());
+        // A stick counts from halfway, in either direction.
+        Engine.SetAxis(Controls.Horizontal, 0.3f);
+        Engine.Run(0.2f);
+        Assert.Equal("New Game", Ui.Selected());
         Engine.SetAxis(Controls.Horizontal, 1);
         Engine.Run(0.2f);
-        Engine.SetAxis(Controls.Horizontal, 0);
         Assert.Equal("Continue", Ui.Selected());
+        Engine.SetAxis(Controls.Horizontal, -0.6f);
+        Engine.Run(0.2f);
+        Engine.SetAxis(Controls.Horizontal, 0);
+        Assert.Equal("New Game", Ui.Selected());
+        Tap("d");
         Tap(Controls.Jump);
         Assert.Equal("LevelSelect", Application.loadedLevelName);
         Assert.Equal(1, GameManager.instance.GetFurthestLevel());

@@ -86,6 +86,8 @@ public class UIHelperTests : GameTest
         GameObject c = new GameObject("Canvas");
         UIManager ui = c.AddComponent<UIManager>();
         ui.canvas = c.AddComponent<Canvas>();
+        // A UIManager or UICreator on a prefab is not the live one.
+        Engine.Prefab("ManagerPrefab").AddComponent<UIManager>();
         Text textPrefab = Engine.Prefab("Label").AddComponent<Text>();
         textPrefab.text = "Hello";
 
@@ -101,6 +103,7 @@ public class UIHelperTests : GameTest
         Assert.All(new Component[] { text, image, button, loose }, x => Assert.Same(c.transform, x.transform.parent));
 
         new GameObject("Creator").AddComponent<UICreator>().PrimitiveText = textPrefab;
+        Engine.Prefab("CreatorPrefab").AddComponent<UICreator>();
         Text copy = UICreator.instance.InstantiatePrimitiveText();
         Assert.Equal("Label(Clone)", copy.name);
         Assert.Equal("Hello", copy.text);
