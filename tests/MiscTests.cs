@@ -145,6 +145,8 @@ public class MusicTests : GameTest
     [Fact]
     public void MusicPlaysLoopedAtHalfVolumeAndPausesWhileTimeIsStopped()
     {
+        Engine.Load("splash");
+        Engine.Frame();
         Engine.Load("LevelSelect");
         Engine.Frame();
         AudioSource music = Program.Named("Music").GetComponent<AudioSource>();
