@@ -144,7 +144,7 @@ public class LevelSelect : MonoBehaviour {
         if (index < levelArray.Length) {
             GameManager.instance.LoadLevel(index);
         } else {
-            Debug.LogError(("Invalid level index: " + index)); 
+            Debug.LogError("Invalid level index: " + index); 
         }
     }
 }

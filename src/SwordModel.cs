@@ -37,7 +37,7 @@ public class SwordModel : MonoBehaviour {
 			int collisionLayer = collision.gameObject.layer;
 
 			// On terrain
-			if ((((int) 1<<collisionLayer) & terrainLayerMask) != 0) {
+			if (((1 << collisionLayer) & terrainLayerMask) != 0) {
 				// Calculate everything and stick to the surface
 				int i = 0;
 				// Contact points and normals are averaged.
@@ -53,7 +53,7 @@ public class SwordModel : MonoBehaviour {
 					averageNormalY += cp.normal.y;
 					averageNormalZ += cp.normal.z;
 				}
-				Debug.Log("" + "Normal: " + averageNormalX + " " + averageNormalY + " " + averageNormalZ);
+				Debug.Log("Normal: " + averageNormalX + " " + averageNormalY + " " + averageNormalZ);
 				// A collision always has at least one contact here, so i is never zero.
 				averageX /= i;
 				averageY /= i;
