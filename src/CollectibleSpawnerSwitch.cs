@@ -55,9 +55,9 @@ public class CollectibleSpawnerSwitch: MonoBehaviour
 
         for (int i = 0; i < positions.Length; ++i)
         {
-            GameObject t = Instantiate(collectiblePrefab) as GameObject;
+            GameObject collectible = Instantiate(collectiblePrefab) as GameObject;
             // The offsets are in world space, added to the switch position without rotation.
-            t.transform.position = transform.position + positions[i];
+            collectible.transform.position = transform.position + positions[i];
         }
 
 

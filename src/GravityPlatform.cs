@@ -31,12 +31,12 @@ public class GravityPlatform : GravityReceiver {
 		// Add up the gravity for all the surface sources
 		for(int i = 0; i < gravitySources.Count; i++)
 		{
-			IGravitySource r = gravitySources[i];
-			if(!r.GravityEnabled)
+			IGravitySource source = gravitySources[i];
+			if(!source.GravityEnabled)
 			{
 				continue;
 			}
-            Vector3 grav = r.GetGravityForce(transform);
+            Vector3 grav = source.GetGravityForce(transform);
             rigidbody.AddForce(grav);
            
 

@@ -32,11 +32,11 @@ public class GuessPuzzle : MonoBehaviour
                 // The puzzle array is read row-major: cell (i, j) is puzzle[i * columns + j], so
                 // with columns 4, cell (2, 1) is index 9. True spawns a falling platform, false a
                 // killing one.
-                GameObject b = (puzzle[i * columns + j]) ? (GameObject)Instantiate(fallingPlatform) : (GameObject)Instantiate(killingPlatform);
+                GameObject platform = (puzzle[i * columns + j]) ? (GameObject)Instantiate(fallingPlatform) : (GameObject)Instantiate(killingPlatform);
                 // Rows step along x and columns along z, both at the same spacing from this
                 // object's position.
-                b.transform.position = new Vector3(transform.position.x + (i * spacing), transform.position.y, transform.position.z + (j * spacing));
-                b.transform.parent = transform;
+                platform.transform.position = new Vector3(transform.position.x + (i * spacing), transform.position.y, transform.position.z + (j * spacing));
+                platform.transform.parent = transform;
             }
         }
 

@@ -103,11 +103,11 @@ public class SurfaceGravity : GravityReceiver {
 		
 
         //current normal of the object
-        Quaternion b = Quaternion.FromToRotation(-transform.up, currentGravity);
+        Quaternion toGravity = Quaternion.FromToRotation(-transform.up, currentGravity);
 
         float angle;
         Vector3 axis;
-        b.ToAngleAxis(out angle, out axis);
+        toGravity.ToAngleAxis(out angle, out axis);
         transform.RotateAround(transform.TransformPoint(relativeFootPosition), axis, angle * Time.smoothDeltaTime * rotateSpeed);
 
 	}
@@ -139,12 +139,12 @@ public class SurfaceGravity : GravityReceiver {
 
             if (g.CanOrientTo)
             {
-                float v = surfaceGrav.sqrMagnitude;
+                float sourceSqr = surfaceGrav.sqrMagnitude;
                 // Of the orientable sources, only the strongest is used; weaker ones are ignored,
                 // not added together.
-                if (v > maxSourceSqr)
+                if (sourceSqr > maxSourceSqr)
                 {
-                    maxSourceSqr = v;
+                    maxSourceSqr = sourceSqr;
                     surfaceForce = surfaceGrav;
                 }
             }
